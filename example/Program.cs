@@ -54,7 +54,7 @@ public static class Program {
 			}
 		} else if (scene == "Scene1") {
 			var ui = new GameObject ("UI").AddComponent<UIController> ();
-			foreach (var field in typeof (UIController).GetFields ()) {
+			foreach (var field in typeof (UIController).GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
 				if (field.FieldType == typeof (GameObject)) {
 					field.SetValue (ui, new GameObject (field.Name, field.Name == "hud" || field.Name == "joystick"));
 				} else if (field.FieldType == typeof (Text)) {
