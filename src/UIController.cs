@@ -198,6 +198,7 @@ public class UIController : MonoBehaviour
 	{
         IntegrationManager.Instance.EveryLoadingScreen();
         loadingScreen.SetActive (true);
+		Time.timeScale = 1f;
 		UnityEngine.SceneManagement.SceneManager.LoadScene ("MainMenuPirate");
 	}
 
@@ -205,6 +206,7 @@ public class UIController : MonoBehaviour
 	{
         IntegrationManager.Instance.EveryLoadingScreen();
         loadingScreen.SetActive (true);
+		Time.timeScale = 1f;
 		UnityEngine.SceneManagement.SceneManager.LoadScene (UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name);
 	}
 }
