@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class ComponentPlayer : MonoBehaviour {
-	public PlayerControls Controls = new PlayerControls ();
+	public PlayerControls Controls = new ();
 }
 
 public class PlayerControls {

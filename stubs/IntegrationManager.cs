@@ -3,7 +3,7 @@
 using UnityEngine;
 
 public class IntegrationManager {
-	public static IntegrationManager Instance = new IntegrationManager ();
+	public static IntegrationManager Instance = new ();
 
 	public void HideBanner () => Debug.Log ("ad: banner hidden");
 

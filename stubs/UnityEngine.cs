@@ -8,8 +8,8 @@ using System.Reflection;
 namespace UnityEngine {
 	// The frame loop that the host's part drives, and the behaviours and timed work of the loaded scene.
 	public static class Engine {
-		public static List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
-		internal static List<Func<bool>> tasks = new List<Func<bool>> ();
+		public static List<MonoBehaviour> behaviours = new ();
+		internal static List<Func<bool>> tasks = new ();
 		internal static double now;
 		const double frame = 0.02;
 
@@ -47,9 +47,9 @@ namespace UnityEngine {
 
 	public class GameObject {
 		public string name;
-		public Transform transform = new Transform ();
+		public Transform transform = new ();
 		public bool activeSelf { get; private set; }
-		List<Component> components = new List<Component> ();
+		List<Component> components = new ();
 
 		public GameObject (string name, bool active = true) {
 			this.name = name;
@@ -154,7 +154,7 @@ namespace UnityEngine {
 
 	// Kept in memory only, for the life of the process.
 	public static class PlayerPrefs {
-		static Dictionary<string, int> ints = new Dictionary<string, int> ();
+		static Dictionary<string, int> ints = new ();
 
 		public static int GetInt (string key, int defaultValue) => ints.TryGetValue (key, out int value) ? value : defaultValue;
 
@@ -172,39 +172,33 @@ namespace UnityEngine {
 
 namespace UnityEngine.UI {
 	public class Button : Component {
-		bool isInteractable = true;
-
 		public bool interactable {
-			get => isInteractable;
+			get;
 			set {
-				isInteractable = value;
+				field = value;
 				Console.WriteLine (gameObject.name + " interactable: " + value);
 			}
-		}
+		} = true;
 	}
 
 	public class Text : Component {
-		string value;
-
 		public string text {
-			get => value;
+			get;
 			set {
-				this.value = value;
+				field = value;
 				Console.WriteLine (gameObject.name + ": " + value);
 			}
 		}
 	}
 
 	public class Image : Component {
-		float amount = 1;
-
 		public float fillAmount {
-			get => amount;
+			get;
 			set {
-				amount = value;
+				field = value;
 				Console.WriteLine (gameObject.name + " fill " + value);
 			}
-		}
+		} = 1;
 	}
 }
 
