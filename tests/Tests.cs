@@ -133,7 +133,9 @@ public class Tests {
 		Assert.Matches ("ad: loading screen\\s+loadingScreen shown\\s+scene Scene1 loaded", printed);
 		Engine.Run (1.1f);
 		Assert.True (Find<UIController> ().missionDetailsParent.activeSelf);
+		Find<UIController> ().pauseMenuOnClick ();
 		Find<UIController> ().loadMainMenu ();
+		Assert.Equal (1, Time.timeScale);
 		Assert.Matches ("ad: loading screen\\s+loadingScreen shown\\s+scene MainMenuPirate loaded", printed);
 	}
 
